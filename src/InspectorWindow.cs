@@ -1,0 +1,40 @@
+namespace OutlookOutloud {
+    using System.Windows.Forms;
+    using Microsoft.Office.Interop.Outlook;
+
+    public class InspectorWindow : OutlookWindow {
+        #region Members
+
+        private Inspector inspector;
+
+        #endregion
+
+        #region Methods
+
+        private void onOpen() {
+            if (guiClass.doSpeakOnSelectionChange()) speech.speak(GetMailTextString(), this); else speech.stop(this);
+        }
+
+        protected override string GetMailTextString() {
+            if (inspector.CurrentItem is MailItem) {
+                MailItem mail = inspector.CurrentItem as MailItem;
+
+                return guiClass.ProcessMailItem(mail);
+            } else {
+                return "Current Item is not a mail item";
+            }
+        }
+
+        protected override MailItem GetMailMessage() {
+            if (inspector.CurrentItem is MailItem) {
+                MailItem mail = inspector.CurrentItem as MailItem;
+
+                return mail;
+            } else {
+                return null;
+            }
+        }
+
+        #endregion
+    }
+}
