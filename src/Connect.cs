@@ -93,6 +93,32 @@ namespace OutlookOutloud
 		public void OnAddInsUpdate (ref System.Array custom)
 		{
 		}
+
+		/// <summary>Implements the OnStartupComplete method of the IDTExtensibility2 interface.
+		/// Receives notification that the host application has completed loading.</summary>
+		/// <param term='custom'>
+		/// Array of parameters that are host application specific.
+		/// </param>
+		/// <seealso class='IDTExtensibility2' />
+		public void OnStartupComplete (ref System.Array custom)
+		{
+			try
+			{
+				guiClass = new GuiClass(applicationObject);
+
+				explorers = applicationObject.Explorers;
+				inspectors = applicationObject.Inspectors;
+				explorers.NewExplorer += new Outlook.ExplorersEvents_NewExplorerEventHandler(guiClass.OnNewExplorerEvent);
+				inspectors.NewInspector += new Outlook.InspectorsEvents_NewInspectorEventHandler(guiClass.OnNewInspectorEvent);
+
+				guiClass.InitialExplorerCommandBars();
+				guiClass.checkRegistration();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show(Strings.FAILURE_TO_LOAD, Strings.MESSAGE_BOX_TITLE);
+			}
+		}
 		
 		public void Explorer_CheckForPreviewPane() 
 		{	

@@ -2,6 +2,7 @@ namespace OutlookOutloud {
     using Microsoft.Office.Core;
     using Microsoft.Office.Interop.Outlook;
     using System.Windows.Forms;
+    using OutlookOutloud.Speech;
 
 	public class ExplorerWindow : OutlookWindow {
 		#region Members
@@ -14,6 +15,13 @@ namespace OutlookOutloud {
 		#endregion
 		
 		#region Methods
+
+		public ExplorerWindow(Explorer anExplorer, GuiClass aGuiClass, DorranorSpeech aSpeech)
+			: base(aGuiClass, aSpeech, anExplorer.CommandBars) {
+			explorer = anExplorer;
+			explorer.SelectionChange += new ExplorerEvents_10_SelectionChangeEventHandler(OnSelectionChange);
+			((ExplorerEvents_10_Event)explorer).Close += new ExplorerEvents_10_CloseEventHandler(OnCloseOfWindow);
+		}
 
         protected void OnSelectionChange() {
 			try {

@@ -1,6 +1,7 @@
 namespace OutlookOutloud {
     using System.Windows.Forms;
     using Microsoft.Office.Interop.Outlook;
+    using OutlookOutloud.Speech;
 
     public class InspectorWindow : OutlookWindow {
         #region Members
@@ -10,6 +11,13 @@ namespace OutlookOutloud {
         #endregion
 
         #region Methods
+
+        public InspectorWindow(Inspector anInspector, GuiClass aGuiClass, DorranorSpeech aSpeech)
+            : base(aGuiClass, aSpeech, anInspector.CommandBars) {
+            inspector = anInspector;
+            ((InspectorEvents_10_Event)inspector).Close += new InspectorEvents_10_CloseEventHandler(OnCloseOfWindow);
+            onOpen();
+        }
 
         private void onOpen() {
             if (guiClass.doSpeakOnSelectionChange()) speech.speak(GetMailTextString(), this); else speech.stop(this);

@@ -52,6 +52,44 @@ namespace OutlookOutloud
 			addNewCommandBar(commandBars);
 			addNewCommandMenu(commandBars);
         }
+
+		/// <summary>
+		/// Adds the toolbar, named commandBarName, with the add-in's buttons.
+		/// </summary>
+		private void addNewCommandBar (Office.CommandBars aCommandBarsObject)
+		{
+			Office.CommandBar aCommandBar = aCommandBarsObject.Add(commandBarName, Office.MsoBarPosition.msoBarTop, false, true);
+			addButtons(aCommandBar.Controls);
+			addExtraCommandBarButtons(aCommandBar);
+			aCommandBar.Visible = true;
+		}
+
+		/// <summary>
+		/// Adds the popup menu, captioned popupMenuName, to the menu bar with the add-in's buttons.
+		/// </summary>
+		private void addNewCommandMenu (Office.CommandBars aCommandBarsObject)
+		{
+			Office.CommandBarPopup aPopup = (Office.CommandBarPopup)aCommandBarsObject.ActiveMenuBar.Controls.Add(
+				Office.MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+			aPopup.Caption = popupMenuName;
+			aPopup.Visible = true;
+			addButtons(aPopup.Controls);
+			addExtraMenuBarButtons(aPopup.CommandBar);
+		}
+
+		/// <summary>
+		/// The Register entry is only there while the add-in has not been registered.
+		/// </summary>
+		private void addButtons (Office.CommandBarControls someCommandControls)
+		{
+			createButton(someCommandControls, "Start", new Office._CommandBarButtonEvents_ClickEventHandler(OnStartButtonClick));
+			createButton(someCommandControls, "Stop", new Office._CommandBarButtonEvents_ClickEventHandler(OnStopButtonClick));
+			createButton(someCommandControls, "Options", new Office._CommandBarButtonEvents_ClickEventHandler(OnOptionButtonClick));
+			if (!RegistryAccess.hasbeenRegistered())
+				createButton(someCommandControls, Strings.REGISTER_MENU, new Office._CommandBarButtonEvents_ClickEventHandler(OnRegisterButtonClick));
+			createButton(someCommandControls, "Test", new Office._CommandBarButtonEvents_ClickEventHandler(OnTestButtonClick));
+			createButton(someCommandControls, "About", new Office._CommandBarButtonEvents_ClickEventHandler(OnAboutButtonClick));
+		}
               
 
 		public void OnCloseOfWindow ()

@@ -6,7 +6,6 @@ namespace OutlookOutloud
 	using System.Windows.Forms;
 	using Microsoft.Office.Interop.Outlook;
 
-	using Strings = OutlookOutloud.LanguageStrings_en;
 
 
 	/// <summary>

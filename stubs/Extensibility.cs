@@ -1,0 +1,25 @@
+// Stand-in for the add-in interface that Outlook loads an add-in through (Extensibility).
+// The real one is a COM type library that cannot be had here; this holds only what is called.
+using System;
+
+namespace Extensibility
+{
+	public enum ext_ConnectMode
+	{
+		ext_cm_Startup
+	}
+
+	public enum ext_DisconnectMode
+	{
+		ext_dm_HostShutdown
+	}
+
+	public interface IDTExtensibility2
+	{
+		void OnConnection(object Application, ext_ConnectMode ConnectMode, object AddInInst, ref Array custom);
+		void OnDisconnection(ext_DisconnectMode RemoveMode, ref Array custom);
+		void OnAddInsUpdate(ref Array custom);
+		void OnStartupComplete(ref Array custom);
+		void OnBeginShutdown(ref Array custom);
+	}
+}
