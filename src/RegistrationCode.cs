@@ -33,8 +33,7 @@ namespace OutlookOutloud {
             code += digitToCode(dayTens);
             code += digitToMonth(check);
             code += digitToCode(dayOnes);
-            code += digitToCode(dayTens);
-            code += digitToMonth(month);
+            code += digitToMonth(month - 1);
 
             char[] codeArr = code.ToCharArray();
             scramble(codeArr, 2, 3);
@@ -81,13 +80,13 @@ namespace OutlookOutloud {
                 int dayTens = Code2Digit(aScrambledDate.Substring(startPos, stringLength));
                 startPos += stringLength;
                 stringLength = 5;
-                int check = Code2Digit(aScrambledDate.Substring(startPos, stringLength));
+                int check = Month2Digit(aScrambledDate.Substring(startPos, stringLength));
                 startPos += stringLength;
                 stringLength = 3;
                 int dayOnes = Code2Digit(aScrambledDate.Substring(startPos, stringLength));
                 startPos += stringLength;
                 stringLength = 5;
-                int month = Code2Digit(aScrambledDate.Substring(startPos, stringLength));
+                int month = Month2Digit(aScrambledDate.Substring(startPos, stringLength)) + 1;
                 startPos += stringLength;
 
                 int year = yearTens * 10 + yearOnes;
@@ -111,8 +110,8 @@ namespace OutlookOutloud {
         }
 
         private int Code2Digit(string aCode) {
-            for (int i = 0; i < monthStrings.Length; ++i)
-                if (aCode.Equals(monthStrings[i]))
+            for (int i = 0; i < digitStrings.Length; ++i)
+                if (aCode.Equals(digitStrings[i]))
                     return i;
             return -1;
         }
@@ -125,8 +124,8 @@ namespace OutlookOutloud {
         }
 
         private int Month2Digit(string aCode) {
-            for (int i = 0; i < digitStrings.Length; ++i)
-                if (aCode.Equals(digitStrings[i]))
+            for (int i = 0; i < monthStrings.Length; ++i)
+                if (aCode.Equals(monthStrings[i]))
                     return i;
             return -1;
         }

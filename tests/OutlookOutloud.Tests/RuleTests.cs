@@ -116,5 +116,17 @@ namespace OutlookOutloud.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void ADateComesBackFromItsCode()
+		{
+			RegistrationCode code = new RegistrationCode();
+			for (int month = 1; month <= 12; month++)
+			{
+				DateTime date = new DateTime(2026, month, month + 16, 15, 30, 0);
+				Assert.Equal(date.Date, code.unscrambleDate(code.ScrambleDate(date)));
+			}
+			Assert.Equal(DateTime.MinValue, code.unscrambleDate("notacode"));
+		}
 	}
 }
