@@ -20,8 +20,8 @@ namespace OutlookOutloud
 		public SettingsFile(String aFilePath)
 		{
 			filePath = aFilePath;
-			// Any failure here is swallowed, which leaves rootNode null and makes a later first
-			// write throw.
+			// Any failure here is swallowed; a file that can't be read or made leaves an empty
+			// document, so reads give the defaults and a write tries to save it again.
 			try
 			{
 				xmlDoc = new System.Xml.XmlDocument();
@@ -44,6 +44,11 @@ namespace OutlookOutloud
 			catch (Exception e)
 			{
 				e.ToString();
+				if (rootNode == null)
+				{
+					xmlDoc = new System.Xml.XmlDocument();
+					rootNode = xmlDoc.AppendChild(xmlDoc.CreateElement("Root"));
+				}
 			}
 		}
 

@@ -69,6 +69,11 @@ namespace OutlookOutloud.Tests
 				reloaded = new SettingsFile(path);
 				Assert.True(reloaded.getBooleanSetting("A", true));
 				Assert.False(reloaded.getBooleanSetting("A", false));
+
+				File.WriteAllText(path, "<Root>");
+				reloaded = new SettingsFile(path);
+				reloaded.setBooleanSetting("B", false);
+				Assert.False(new SettingsFile(path).getBooleanSetting("B", true));
 			}
 			finally
 			{
