@@ -233,7 +233,7 @@ namespace OutlookOutloud
 			{
 				// Not yet defined so create it
 				//
-				aButton = (Office.CommandBarButton)someCommandControls.Add(1, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+				aButton = (Office.CommandBarButton)someCommandControls.Add(Office.MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 			}
 		
 		    aButton.Caption = aName;

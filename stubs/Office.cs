@@ -76,7 +76,7 @@ namespace Microsoft.Office.Core
 			get { return all.Find(aControl => aControl.Caption == (string)Index) ?? throw new ArgumentException("No control " + Index); }
 		}
 
-		/// <summary>Type 1 adds a button, msoControlPopup a popup menu.</summary>
+		/// <summary>msoControlButton adds a button, msoControlPopup a popup menu.</summary>
 		public CommandBarControl Add(object Type, object Id, object Parameter, object Before, object Temporary)
 		{
 			CommandBarControl aControl;
