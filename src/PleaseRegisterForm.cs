@@ -22,7 +22,7 @@ namespace OutlookOutloud
 		private System.Windows.Forms.Label Step2Label;
 		private System.Windows.Forms.Button RegisterNowButton;
 		private System.Windows.Forms.Button cancelButton;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label trialLabel;
 		private readonly OutlookOutloud.Speech.DorranorSpeech voice;
 		/// <summary>
 		/// Required designer variable.
@@ -48,14 +48,14 @@ namespace OutlookOutloud
 
 			this.voice = aVoice;
 
-			// Must run before readAloudDialog, which speaks label1's text.
-			this.setLabel1();
+			// Must run before readAloudDialog, which speaks trialLabel's text.
+			this.setTrialLabel();
 
 			this.readAloudDialog();
 		}
 
 
-		private void setLabel1() {
+		private void setTrialLabel() {
 
 			// The days left pick the wording: 5 gives "in 5 days", 1 gives "tomorrow" and 0 gives
 			// "today". A negative count shows FREE_TRIAL_EXPIRED unless the registration has
@@ -75,7 +75,7 @@ namespace OutlookOutloud
 			} else if (days2Unregistered < 0 && !RegistryAccess.hasRegistrationExpired()) {
 				labelText = (Strings.FREE_TRIAL_EXPIRED);
 			}
-			this.label1.Text = labelText;
+			this.trialLabel.Text = labelText;
 		}
 
 
@@ -106,7 +106,7 @@ namespace OutlookOutloud
 			this.Step2Label = new System.Windows.Forms.Label();
 			this.Step1Label = new System.Windows.Forms.Label();
 			this.cancelButton = new System.Windows.Forms.Button();
-			this.label1 = new System.Windows.Forms.Label();
+			this.trialLabel = new System.Windows.Forms.Label();
 
 			this.SuspendLayout();
 
@@ -184,19 +184,19 @@ namespace OutlookOutloud
 			this.cancelButton.Size = new System.Drawing.Size(104, 24);
 			this.cancelButton.TabIndex = 1;
 			this.cancelButton.Text = "&Continue";
-			this.cancelButton.Click += new System.EventHandler(this.button2_Click);
+			this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
 
-			this.label1.Location = new System.Drawing.Point(16, 88);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(408, 40);
-			this.label1.TabIndex = 8;
-			this.label1.Text = "As your free trial of is going to expire xxx, we recommend you register now so that you can use LoudMail to guide you through the process. ";
+			this.trialLabel.Location = new System.Drawing.Point(16, 88);
+			this.trialLabel.Name = "trialLabel";
+			this.trialLabel.Size = new System.Drawing.Size(408, 40);
+			this.trialLabel.TabIndex = 8;
+			this.trialLabel.Text = "As your free trial of is going to expire xxx, we recommend you register now so that you can use LoudMail to guide you through the process. ";
 
 			this.AcceptButton = this.RegisterNowButton;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.cancelButton;
 			this.ClientSize = new System.Drawing.Size(428, 294);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.trialLabel);
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.Step2Label);
 			this.Controls.Add(this.Step1Label);
@@ -207,7 +207,7 @@ namespace OutlookOutloud
 			this.Controls.Add(this.playButton);
 			this.Name = "PleaseRegisterForm";
 			this.Text = "Please register Talravo LoudMail";
-			this.Closed += new System.EventHandler(this.RegisterForm_Closed);
+			this.Closed += new System.EventHandler(this.PleaseRegisterForm_Closed);
 
 			this.ResumeLayout(false);
 		}
@@ -231,7 +231,7 @@ namespace OutlookOutloud
 			// 176).
 			str = OutlookOutloud.FormTools.makePlayStringForm(this);
 			str +=  OutlookOutloud.FormTools.makePlayStringLabel(this.RegisterLabel);
-			str +=  OutlookOutloud.FormTools.makePlayStringLabel(this.label1);
+			str +=  OutlookOutloud.FormTools.makePlayStringLabel(this.trialLabel);
 			str +=  OutlookOutloud.FormTools.makePlayStringLabel(this.Step1Label);
 			str +=  OutlookOutloud.FormTools.makePlayStringLabel(this.Step2Label);
 			// The replacement is case-sensitive and applies only to the spoken string; the labels
@@ -279,7 +279,7 @@ namespace OutlookOutloud
 			this.Dispose();
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void cancelButton_Click(object sender, System.EventArgs e)
 		{
 			this.Dispose();
 		}
@@ -287,7 +287,7 @@ namespace OutlookOutloud
 		/// <summary>
 		/// Stops speech so the dialog's text is not still being read after it closes.
 		/// </summary>
-		private void RegisterForm_Closed(object sender, System.EventArgs e) {
+		private void PleaseRegisterForm_Closed(object sender, System.EventArgs e) {
 			this.voice.stop();
 		}
 	}

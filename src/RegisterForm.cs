@@ -151,7 +151,7 @@ namespace OutlookOutloud
 			this.cancelButton.Size = new System.Drawing.Size(104, 24);
 			this.cancelButton.TabIndex = 1;
 			this.cancelButton.Text = "&Cancel";
-			this.cancelButton.Click += new System.EventHandler(this.button2_Click);
+			this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
 			// 
 			// Step1Label
 			// 
@@ -244,7 +244,7 @@ namespace OutlookOutloud
 			this.Dispose();
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void cancelButton_Click(object sender, System.EventArgs e)
 		{
 			this.Dispose();
 		}
