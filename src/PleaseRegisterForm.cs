@@ -46,8 +46,6 @@ namespace OutlookOutloud
 			this.Text = this.Text.Replace(Strings.APP_OLD_NAME, Strings.APP_NAME);
 			this.RegisterLabel.Text = this.RegisterLabel.Text.Replace(Strings.APP_OLD_NAME, Strings.APP_NAME);
 
-			this.voice = aVoice;
-
 			// Must run before readAloudDialog, which speaks trialLabel's text.
 			this.setTrialLabel();
 

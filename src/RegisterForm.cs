@@ -48,8 +48,6 @@ namespace OutlookOutloud
 			this.Text = this.Text.Replace(Strings.APP_OLD_NAME, Strings.APP_NAME);
 			this.RegisterLabel.Text = this.RegisterLabel.Text.Replace(Strings.APP_OLD_NAME, Strings.APP_NAME);
 
-			this.voice = aVoice;
-
 			// True reads the dialog aloud at once; false instead stops whatever the passed-in
 			// voice is saying.
 			if (anOnNewStatus) {
