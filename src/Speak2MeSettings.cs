@@ -41,9 +41,8 @@ namespace OutlookOutloud
 				rootNode = xmlDoc.DocumentElement;
 				xmlDoc.Save(filePath);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				e.ToString();
 				if (rootNode == null)
 				{
 					xmlDoc = new System.Xml.XmlDocument();
