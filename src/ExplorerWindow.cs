@@ -53,8 +53,7 @@ namespace OutlookOutloud {
 
 		protected override MailItem GetMailMessage() {
 			try {
-				MailItem mail = (MailItem)explorer.Selection[1];
-				return mail;
+				return (MailItem)explorer.Selection[1];
 			} catch {
 				return null;
 			}

@@ -35,9 +35,7 @@ namespace OutlookOutloud {
 
         protected override MailItem GetMailMessage() {
             if (inspector.CurrentItem is MailItem) {
-                MailItem mail = inspector.CurrentItem as MailItem;
-
-                return mail;
+                return inspector.CurrentItem as MailItem;
             } else {
                 return null;
             }
