@@ -74,7 +74,7 @@ namespace OutlookOutloud
             // It is possible that there is no active Explorer
             //
 		    if (aNewExplorer != null)
-		        OnNewExplorerEvent(applicationObject.ActiveExplorer());
+		        OnNewExplorerEvent(aNewExplorer);
 		}
 
         public void OnClosingWindow (OutlookWindow aWindow)
