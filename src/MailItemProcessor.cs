@@ -62,11 +62,11 @@ namespace OutlookOutloud
                             headerInformation = "Recipients.  ";
 
                         bool first = true;
-                        foreach (Outlook.Recipient someRecipients in allRecipients)
+                        foreach (Outlook.Recipient aRecipient in allRecipients)
                         {
                             if (!first)
                                 headerInformation += ", ";
-                            headerInformation += someRecipients.Name;
+                            headerInformation += aRecipient.Name;
                             first = false;
                         }
                         // Example: two recipients give "Recipients.  Ann, Bob .  ".
